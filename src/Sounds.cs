@@ -41,6 +41,12 @@ public class Sounds : MonoBehaviour
             sound = false;
 			Debug.Log(""+sound);
        }
+       // GameMaster reads "MusicOn" for the music; Weapon and SpawnScriptNew read "Sound" (1 = silent).
+       if(control.name == "On" || control.name == "Off")
+       {
+            PlayerPrefs.SetString("MusicOn", ""+sound);
+            PlayerPrefs.SetInt("Sound", sound ? 0 : 1);
+       }
 	   
 	   if(control.name=="more")
 	   {

@@ -847,7 +847,7 @@ public class Weapon : MonoBehaviour {
 		
 		do
 		{
-			Vector3 endPos = ray.direction * range;
+			Vector3 endPos = ray.origin + ray.direction * range;
 			if(Physics.Raycast(ray, out rayHit, range))
 			{
 				endPos = rayHit.point;

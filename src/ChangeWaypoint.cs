@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChangeWaypoint : MonoBehaviour
+{
+	public static bool left;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MisionBriefing : MonoBehaviour
+{
+	public static bool notstarted;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TankControll : MonoBehaviour
+{
+	public static bool is_stoped;
+}

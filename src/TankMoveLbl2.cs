@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TankMoveLbl2 : MonoBehaviour
+{
+	public static bool spwn1;
+}
