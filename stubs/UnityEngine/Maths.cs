@@ -73,7 +73,7 @@ namespace UnityEngine
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
 		}
-		static float Deg(double r) { float d = (float)(r * 180.0 / Math.PI) % 360f; return d < 0 ? d + 360f : d; }
+		static float Deg(double r) { float d = (float)(r * 180.0 / Math.PI) % 360f; return d < 0 ? d + 360f : d + 0f; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
