@@ -2,6 +2,7 @@
 // plain versions of the members that src/ calls, with no renderer, audio or physics engine behind them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -115,9 +116,9 @@ namespace UnityEngine
 	public static class Gizmos
 	{
 		public static Color color;
-		public static void DrawSphere(Vector3 center, float radius) { StandIn.GizmosDrawn.Add(string.Format("sphere {0} {1} {2}", Name(color), center, radius)); }
-		public static void DrawLine(Vector3 from, Vector3 to) { StandIn.GizmosDrawn.Add(string.Format("line {0} {1} {2}", Name(color), from, to)); }
-		static string Name(Color c) { return c.Equals(Color.red) ? "red" : c.Equals(Color.yellow) ? "yellow" : string.Format("({0}, {1}, {2})", c.r, c.g, c.b); }
+		public static void DrawSphere(Vector3 center, float radius) { StandIn.GizmosDrawn.Add(string.Format(CultureInfo.InvariantCulture, "sphere {0} {1} {2}", Name(color), center, radius)); }
+		public static void DrawLine(Vector3 from, Vector3 to) { StandIn.GizmosDrawn.Add(string.Format(CultureInfo.InvariantCulture, "line {0} {1} {2}", Name(color), from, to)); }
+		static string Name(Color c) { return c.Equals(Color.red) ? "red" : c.Equals(Color.yellow) ? "yellow" : string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", c.r, c.g, c.b); }
 	}
 
 	public static class Graphics
