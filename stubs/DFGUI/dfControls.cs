@@ -19,10 +19,7 @@ public class dfTextureSprite : dfControl
 	public Texture Texture;
 }
 
-public class dfMouseEventArgs
-{
-	public dfControl Source;
-}
+public class dfMouseEventArgs { }
 
 public class dfTweenVector3 : MonoBehaviour
 {
@@ -43,7 +40,7 @@ namespace UnityEngine
 		public static void Click(dfControl control)
 		{
 			if (!control.IsVisible || !control.IsEnabled) return;
-			dfMouseEventArgs args = new dfMouseEventArgs { Source = control };
+			dfMouseEventArgs args = new dfMouseEventArgs();
 			foreach (MonoBehaviour b in control.gameObject.components.OfType<MonoBehaviour>().ToList())
 				Call(b, "OnClick", control, args);
 		}
