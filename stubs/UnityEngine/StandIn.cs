@@ -46,8 +46,8 @@ namespace UnityEngine
 		/// <summary>Clears the scene, input, prefs, time, level and records.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in scene.ToList()) Kill(g);
-			scene.Clear(); destroyQueue.Clear(); coroutines.Clear(); held.Clear(); heldLastFrame.Clear(); axes.Clear();
+			ClearScene();
+			held.Clear(); heldLastFrame.Clear(); axes.Clear();
 			GUIDrawn.Clear(); GizmosDrawn.Clear(); Blits.Clear(); OpenedURLs.Clear(); QuitAsked = false;
 			PlayerPrefs.ints.Clear(); PlayerPrefs.strings.Clear(); Resources.loaded.Clear();
 			levelNames = new string[0]; levelToLoad = -1; Application.loadedLevel = 0; Application.loadedLevelName = "";
@@ -113,8 +113,7 @@ namespace UnityEngine
 			{
 				SetLevels(levelToLoad, levelNames);
 				levelToLoad = -1;
-				foreach (GameObject g in scene.ToList()) Kill(g);
-				scene.Clear(); destroyQueue.Clear(); coroutines.Clear();
+				ClearScene();
 			}
 			heldLastFrame = new HashSet<string>(held);
 		}
@@ -124,6 +123,12 @@ namespace UnityEngine
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		}
 		static bool Running(MonoBehaviour b) { return b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && b.gameObject.inScene; }
+
+		static void ClearScene()
+		{
+			foreach (GameObject g in scene.ToList()) Kill(g);
+			scene.Clear(); destroyQueue.Clear(); coroutines.Clear();
+		}
 
 		static void Kill(GameObject g)
 		{
@@ -181,17 +186,24 @@ namespace UnityEngine
 			clone.name = source.name + "(Clone)";
 			foreach (GameObject g in map.Values.OfType<GameObject>())
 				foreach (Component c in g.components)
-					for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						{
-							Object o = f.GetValue(c) as Object;
-							if (!ReferenceEquals(o, null) && map.ContainsKey(o)) f.SetValue(c, map[o]);
-						}
+					foreach (FieldInfo f in Fields(c.GetType()))
+					{
+						Object o = f.GetValue(c) as Object;
+						if (!ReferenceEquals(o, null) && map.ContainsKey(o)) f.SetValue(c, map[o]);
+					}
 			clone.transform.localPosition = position;
 			clone.transform.localRotation = rotation;
 			foreach (GameObject g in map.Values.OfType<GameObject>()) scene.Add(g);
 			if (clone.activeSelf) AwakeAll(clone);
 			return clone;
+		}
+
+		/// <summary>The instance fields of a component's class and its bases below Object.</summary>
+		static IEnumerable<FieldInfo> Fields(Type type)
+		{
+			for (Type t = type; t != typeof(Object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					yield return f;
 		}
 
 		static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
@@ -204,9 +216,8 @@ namespace UnityEngine
 			foreach (Component c in source.components.Skip(1))
 			{
 				Component copy = (Component)Activator.CreateInstance(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsInitOnly) f.SetValue(copy, f.GetValue(c));
+				foreach (FieldInfo f in Fields(c.GetType()))
+					if (!f.IsInitOnly) f.SetValue(copy, f.GetValue(c));
 				copy.gameObject = g;
 				if (copy is MonoBehaviour) { ((MonoBehaviour)copy).awoken = false; ((MonoBehaviour)copy).started = false; }
 				g.components.Add(copy);
