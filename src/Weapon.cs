@@ -155,6 +155,7 @@ public class Weapon : MonoBehaviour {
 			actualROF = 0.01f;
 		}
 		
+		currentAccuracy = accuracy;
 		currentCrosshairSize = startingCrosshairSize;
 		// Starting at 0 means the first shot waits one actualROF interval.
 		fireTimer = 0.0f;	

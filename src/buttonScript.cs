@@ -24,6 +24,7 @@ public class buttonScript : MonoBehaviour
         if(control.name == "restart")
         {
 			
+			Time.timeScale = 1;
 			Application.LoadLevel(Application.loadedLevel);
         }
 		if(control.name == "Menu")

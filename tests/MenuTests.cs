@@ -164,9 +164,11 @@ public class MenuTests : EngineTest
 			Assert.Equal(l < 3, GameObject.Find("Main Camera").GetComponent<TapFire>().enabled);
 			Hit("yes");
 			Assert.True(StandIn.QuitAsked);
+			Hit("pausebtn");
 			Hit("restart");
 			Run(l);
 			Assert.Empty(StandIn.Scene);
+			Assert.Equal(1f, Time.timeScale);
 			Lvl(l);
 			Hit("Menu");
 			Run(0);

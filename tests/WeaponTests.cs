@@ -161,7 +161,7 @@ public class WeaponTests : EngineTest
 	public void CrosshairBarsGapWidensAsShotsSpendAccuracy()
 	{
 		Make(); w.accuracyRecoverRate = 2; w.accuracyDropPerShot = 20;
-		F(30); Assert.All(Gaps(), g => Assert.InRange(g, 10f, 10.01f));
+		F(); Assert.All(Gaps(), g => Assert.InRange(g, 10f, 10.01f));
 		StandIn.Hold("Fire1"); F(2); Assert.All(Gaps(), g => Assert.InRange(g, 17.99f, 18.01f));
 	}
 
