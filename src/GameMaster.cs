@@ -201,10 +201,10 @@ public class GameMaster : MonoBehaviour
 
         //timer
         time -= Time.deltaTime;
-        // For example, time 125.4 gives roundtime 126, minutes ceil(2.1) = 3, second 6 and
+        // For example, time 125.4 gives roundtime 126, minutes floor(2.1) = 2, second 6 and
         // fraction 40.
         roundtime = Mathf.CeilToInt(time);
-        minutes = Mathf.CeilToInt(roundtime / 60.0f % 60.0f);
+        minutes = Mathf.FloorToInt(roundtime / 60.0f % 60.0f);
         second = roundtime % 60.0f;
         fraction = time * 100 % 100.0f;
         // These flags latch. Only the menu buttons in OnGUI clear them.

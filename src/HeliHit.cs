@@ -44,10 +44,11 @@ public class HeliHit : MonoBehaviour
 		if (bullets >= 20)
 		{
          Instantiate(BigExplosion, transform.position, transform.rotation);
-         // Gravity drops the wreck during the 0.4 s before it is destroyed. This block runs every
-         // frame until then, spawning one more explosion each frame.
+         // Gravity drops the wreck during the 0.4 s before it is destroyed. The script stops here,
+         // so only one explosion spawns.
          rigidbody. useGravity = true;
          Destroy (gameObject,0.4f);
+         enabled = false;
 		}
 
 		// This flag is raised either on the second hit or at exactly 5 kills.

@@ -8,7 +8,7 @@ public class StopAnim : MonoBehaviour
    private GameObject camera;
 	private GameObject point;
 	public static bool is_started=false;
-	void start()
+	void Start()
 	{
 		is_started = false;
 	}

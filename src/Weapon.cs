@@ -887,7 +887,8 @@ public class Weapon : MonoBehaviour {
 			linePos.Add(endPos);
 			
 		}while(keepReflecting && (reflections < maxReflections) && (reflect
-			&& (reflectionMaterial == null || FindMeshRenderer(rayHit.collider.gameObject).sharedMaterial == reflectionMaterial)));
+			&& (reflectionMaterial == null || FindMeshRenderer(rayHit.collider.gameObject) != null
+			&& FindMeshRenderer(rayHit.collider.gameObject).sharedMaterial == reflectionMaterial)));
 		
 		line.SetVertexCount(linePos.Count);
 		

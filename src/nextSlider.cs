@@ -57,7 +57,7 @@ public class nextSlider : MonoBehaviour
             {
                 three.GetComponent<dfTweenGroup>().Tweens[1].Play();
                 two.GetComponent<dfTweenGroup>().Tweens[3].Play();
-                // Going from page 3 to 2 lowers count after 0.5 s, letting the tween finish first.
+                // Going from page 3 to 2 sets count to 2 after 0.5 s, letting the tween finish first.
                 // Meanwhile the count==2 branch below does not run on this click.
                 StartCoroutine(wait());
                 
@@ -80,7 +80,7 @@ public class nextSlider : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.5f);
-        count--;
+        count = 2;
     }
 	// Update is called once per frame
 	void Update () {

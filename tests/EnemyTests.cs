@@ -76,7 +76,7 @@ public class EnemyTests : EngineTest
 		StandIn.Frame(0.1f);
 		Assert.True(Count("BigExplosion(Clone)") == 1 && rb.useGravity);
 		StandIn.Frame(0.35f);
-		Assert.True(heli);
+		Assert.True(heli && Count("BigExplosion(Clone)") == 1);
 		StandIn.Frame(0.1f);
 		Assert.False(heli);
 	}

@@ -57,7 +57,7 @@ public class MenuTests : EngineTest
 		K(n); K(n);
 		Assert.Equal(3, nextSlider.count);
 		Assert.True(Tw(n.three) && Tw(n.two, 1));
-		K(p);
+		K(p); K(p);
 		Assert.True(Tw(n.three, 1) && Tw(n.two, 3));
 		StandIn.Frame(.3f);
 		Assert.Equal(3, nextSlider.count);
@@ -206,8 +206,10 @@ public class MenuTests : EngineTest
 		var pt = new GameObject("FightPointCamera").transform;
 		pt.position = new Vector3(1, 2, 3);
 		pt.rotation = Quaternion.Euler(0, 90, 0);
-		StopAnim.is_started = false;
+		StopAnim.is_started = true;
 		var s = S<StopAnim>("skip");
+		StandIn.Frame(.02f);
+		Assert.False(StopAnim.is_started);
 		K(s);
 		Assert.False(B(s).IsVisible || cam.IsPlaying("intro"));
 		Assert.Equal(pt.position, cam.transform.position);

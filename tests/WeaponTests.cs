@@ -104,6 +104,8 @@ public class WeaponTests : EngineTest
 		Assert.Equal(new[] { 998f, 99f }, new[] { h.health, back.GetComponent<Health>().health });
 		w.reflectionMaterial = new Material(null);
 		m.targets[0].AddComponent<MeshRenderer>().sharedMaterial = w.reflectionMaterial;
+		F();
+		Assert.Equal(3, Line.positionCount);
 		back.AddComponent<MeshRenderer>();
 		F();
 		Assert.Equal(3, Line.positionCount);

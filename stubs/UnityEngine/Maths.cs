@@ -184,6 +184,7 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
 
 	public static class Random
