@@ -265,7 +265,7 @@ public class GameMaster : MonoBehaviour
         float rx = Screen.width / native_width;
         float ry = Screen.height / native_height;
 
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(rx, ry, 1));
 
         if (isEscapeClicked == true)
         {
@@ -566,8 +566,7 @@ public class GameMaster : MonoBehaviour
                 Time.timeScale = 1.0f;
                 // The next mission is the next build index. From index 6 this requests index 7,
                 // which must exist in the build settings.
-                int i = Application.loadedLevel;
-                Application.LoadLevel(i + 1);
+                Application.LoadLevel(Application.loadedLevel + 1);
             }
         }
     }

@@ -524,7 +524,7 @@ public class Weapon : MonoBehaviour {
 		// 1.35.
 		float rx =Screen.width / native_width; 
 		float ry = Screen.height / native_height; 
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(rx, ry, 1));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(rx, ry, 1));
 		
 	}
 	
@@ -987,7 +987,7 @@ public class Weapon : MonoBehaviour {
 		fireTimer = -reloadTime;
 		
 		if(PlayerPrefs.GetInt("Sound") != 1){
-			this.audio.PlayOneShot(reloadSound);
+			audio.PlayOneShot(reloadSound);
 			firstShoot = true;
 		}
 	}
