@@ -46,7 +46,7 @@ public class HeliHit : MonoBehaviour
          Instantiate(BigExplosion, transform.position, transform.rotation);
          // Gravity drops the wreck during the 0.4 s before it is destroyed. The script stops here,
          // so only one explosion spawns.
-         rigidbody. useGravity = true;
+         rigidbody.useGravity = true;
          Destroy (gameObject,0.4f);
          enabled = false;
 		}
